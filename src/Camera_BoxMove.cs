@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Eases the camera's vertical screen position to Y while the player is inside, then back to 0.5
+/// after leaving.
+/// </summary>
+public class Camera_BoxMove : MonoBehaviour
+{
+    public float Y;
+    public bool coll;
+   
+    void OnTriggerEnter2D(Collider2D co)
+    {
+        if (co.CompareTag("Player"))
+        {
+            coll = true;
+            StartCoroutine(MoveTarget());
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D other)
+    {
+        // Cleared for any collider leaving, not only the player.
+        coll = false;
+    }
+    IEnumerator MoveTarget()
+    {
+        while (CmameraVcam.instance.offest.y != Y && coll)
+        {
+            // 0.02 per frame, for example 0.5 to 0.7 takes 10 frames.
+            CmameraVcam.instance.offest.y = Mathf.MoveTowards(CmameraVcam.instance.offest.y, Y, 0.02f);
+
+            yield return 0;
+        }
+        // This loop only runs after the player has left, and it never exits on its own.
+        while (coll==false)
+        {
+            CmameraVcam.instance.offest.y = Mathf.MoveTowards(CmameraVcam.instance.offest.y, 0.5f, 0.02f);
+
+            yield return 0;
+        }
+        StopCoroutine(MoveTarget());
+    }
+}
