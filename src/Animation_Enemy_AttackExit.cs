@@ -7,11 +7,10 @@ public class Animation_Enemy_AttackExit : StateMachineBehaviour
 {
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        // Uses the static Enemy.instance, not the animator's own enemy.
-        Enemy.instance.isCanMove = false;
+        animator.GetComponent<Enemy>().isCanMove = false;
     }
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        Enemy.instance.isCanMove = true;
+        animator.GetComponent<Enemy>().isCanMove = true;
     }
 }

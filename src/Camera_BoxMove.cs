@@ -22,8 +22,10 @@ public class Camera_BoxMove : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D other)
     {
-        // Cleared for any collider leaving, not only the player.
-        coll = false;
+        if (other.CompareTag("Player"))
+        {
+            coll = false;
+        }
     }
     IEnumerator MoveTarget()
     {
@@ -32,6 +34,11 @@ public class Camera_BoxMove : MonoBehaviour
             // 0.02 per frame, for example 0.5 to 0.7 takes 10 frames.
             CmameraVcam.instance.offest.y = Mathf.MoveTowards(CmameraVcam.instance.offest.y, Y, 0.02f);
 
+            yield return 0;
+        }
+        // Holds at Y while the player stays.
+        while (coll)
+        {
             yield return 0;
         }
         // This loop only runs after the player has left, and it never exits on its own.
