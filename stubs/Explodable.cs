@@ -5,12 +5,11 @@ using UnityEngine;
 
 public class Explodable : MonoBehaviour
 {
-    public int pieces = 4;
     public List<GameObject> fragments = new List<GameObject>();
 
     public void explode()
     {
-        for (int i = 0; i < pieces; i++)
+        for (int i = 0; i < 4; i++)
         {
             var piece = new GameObject(name + " piece " + i);
             piece.transform.position = transform.position;
