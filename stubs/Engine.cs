@@ -99,8 +99,10 @@ public static class Engine
         foreach (var child in gameObject.transform.children.ToList()) Destroy(child.gameObject);
     }
 
-    internal static IEnumerable<Collider2D> Colliders() =>
-        objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled);
+    /// <summary>The components of that type on active objects.</summary>
+    internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>());
+
+    internal static IEnumerable<Collider2D> Colliders() => Active<Collider2D>().Where(c => c.enabled);
 
     internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
     {
@@ -128,8 +130,7 @@ public static class Engine
 
     static int Frames(float seconds) => Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 0.001));
 
-    static List<MonoBehaviour> Scripts() =>
-        objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+    static List<MonoBehaviour> Scripts() => Active<MonoBehaviour>().ToList();
 
     static bool IsRunning(MonoBehaviour script) =>
         !script.destroyed && script.enabled && script.awoken && script.gameObject.activeSelf;

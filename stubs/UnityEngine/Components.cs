@@ -75,8 +75,7 @@ namespace UnityEngine
         public int pixelWidth = 1920, pixelHeight = 1080;
 
         /// <summary>The active camera tagged MainCamera.</summary>
-        public static Camera main => Engine.objects.Where(o => o.activeSelf && o.CompareTag("MainCamera"))
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
