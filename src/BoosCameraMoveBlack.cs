@@ -72,9 +72,9 @@ public class BoosCameraMoveBlack : MonoBehaviour
     {
         if (co.CompareTag("Player") || co.CompareTag("PlayerRoll"))
         {
-            // Leaving the trigger destroys this object, and the coroutines end with it, so the
-            // intro plays once.
-            Destroy(gameObject);
+            // Leaving switches the trigger off, so the intro plays once, while its coroutines run
+            // on to give control back.
+            GetComponent<Collider2D>().enabled = false;
         }
     }
 }

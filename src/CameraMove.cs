@@ -19,7 +19,7 @@ public class CameraMove : MonoBehaviour
         // once the target is reached.
         while (this.transform.position.x != target.x)
         {
-            this.transform.position = Vector2.MoveTowards(this.transform.position, target, Speed * Time.deltaTime);
+            this.transform.position = Vector3.MoveTowards(this.transform.position, new Vector3(target.x, target.y, this.transform.position.z), Speed * Time.deltaTime);
             yield return 0;
         }
         StopCoroutine("MoveToPositi");

@@ -10,12 +10,15 @@ public class Camera_BoxMove : MonoBehaviour
 {
     public float Y;
     public bool coll;
+    // The box the player entered last; another box stops easing back once it takes over.
+    static Camera_BoxMove current;
    
     void OnTriggerEnter2D(Collider2D co)
     {
         if (co.CompareTag("Player"))
         {
             coll = true;
+            current = this;
             StartCoroutine(MoveTarget());
         }
     }
@@ -41,8 +44,9 @@ public class Camera_BoxMove : MonoBehaviour
         {
             yield return 0;
         }
-        // This loop only runs after the player has left, and it never exits on its own.
-        while (coll==false)
+        // Runs after the player has left, until the offset is back at 0.5 or another box has taken
+        // over.
+        while (coll==false && current == this && CmameraVcam.instance.offest.y != 0.5f)
         {
             CmameraVcam.instance.offest.y = Mathf.MoveTowards(CmameraVcam.instance.offest.y, 0.5f, 0.02f);
 

@@ -29,8 +29,7 @@ public class Crow : MonoBehaviour
         anim.SetBool("flying", isFlying);
         //射线检测到player 飞行
         isTouchRI = Physics2D.Raycast(transform.position, transform.right, check, layer);
-        // A negative distance casts backwards along transform.right, covering the left side.
-        isTouchLE = Physics2D.Raycast(transform.position, transform.right, check * -1, layer);
+        isTouchLE = Physics2D.Raycast(transform.position, -transform.right, check, layer);
 
         if (isTouchLE || isTouchRI)
         {

@@ -91,7 +91,7 @@ public class Enemy : MonoBehaviour
                 AB = PointA;
             }
             else
-            if (AB.gameObject.name == "Player")
+            if (AB.gameObject.name == "Player" && isCanMove)
             {
                 StartCoroutine(StopWalk());
                 transform.SetPositionAndRotation(transform.position, Quaternion.Euler(0, 180, 0));
@@ -134,6 +134,12 @@ public class Enemy : MonoBehaviour
     {
         // Any collider leaving removes its transform; removing something absent is harmless.
         Attacklist.Remove(collision.transform);
+        // With the last target gone, patrol resumes toward the point matching the facing, as
+        // after StopWalk.
+        if (Attacklist.Count == 0 && AB == collision.transform)
+        {
+            AB = FaceInt == 1 ? PointA : PointB;
+        }
     }
     
     public void OnTriggerEnter2D(Collider2D co)

@@ -17,12 +17,17 @@ public class ParallaxBackground : MonoBehaviour
         if (parallaxCamera == null)
             parallaxCamera = Camera.main.GetComponent<ParallaxCamera>();
 
-        // Subscribes only once and never unsubscribes, so a destroyed background stays on the
-        // delegate.
+        // Subscribes once; OnDestroy takes the background off the delegate again.
         if (parallaxCamera != null)
             parallaxCamera.onCameraTranslate += Move;
 
         SetLayers();
+    }
+
+    void OnDestroy()
+    {
+        if (parallaxCamera != null)
+            parallaxCamera.onCameraTranslate -= Move;
     }
 
     void SetLayers()

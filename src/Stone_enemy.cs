@@ -52,7 +52,7 @@ public class Stone_enemy : MonoBehaviour, IDamageable
         }
         CheckPlayer();
 
-        if (attacklist.Count != 0 && !Cancel)
+        if (attacklist.Count != 0 && !Cancel && health != 0)
         {
             // Laser is a single shared instance, so every stone enemy controls the same laser.
             Laser.instance.isShoot = true;
@@ -83,7 +83,7 @@ public class Stone_enemy : MonoBehaviour, IDamageable
             attacklist.Add(collision.transform);
         }
 
-        if (collision.CompareTag("Player"))
+        if (collision.CompareTag("Player") && health != 0)
         {
             // Deals 0.001 damage on every physics step the player stays inside, which amounts to
             // continuous drain.
@@ -94,7 +94,10 @@ public class Stone_enemy : MonoBehaviour, IDamageable
     private void OnTriggerExit2D(Collider2D collision)
     {
         attacklist.Remove(collision.transform);
-        Parlight.SetActive(false);
+        if (collision.CompareTag("Player"))
+        {
+            Parlight.SetActive(false);
+        }
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {

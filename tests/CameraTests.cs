@@ -49,6 +49,10 @@ public class CameraTests : Scene
         box.AddComponent<Camera_BoxMove>().Y = 0.7f;
         Box(box, true, 4, 4);
         box.SetActive(true);
+        var other = Obj("CameraBox2", 20);
+        other.AddComponent<Camera_BoxMove>().Y = 0.3f;
+        Box(other, true, 4, 4);
+        other.SetActive(true);
         var enemy = Obj("Enemy", 0, 0, "Enemy");
         Box(enemy, false);
         enemy.SetActive(true);
@@ -62,6 +66,12 @@ public class CameraTests : Scene
         enemy.transform.position = new Vector3(10, 0);
         Engine.Step(3);
         Assert.Equal(0.7f, control.offest.y);
+        player.transform.position = new Vector3(10, 0);
+        Engine.Step(5);
+        Assert.Equal(0.6f, control.offest.y, 4);
+        player.transform.position = new Vector3(20, 0);
+        Engine.Step(15);
+        Assert.Equal(0.3f, control.offest.y, 4);
         player.transform.position = new Vector3(10, 0);
         Engine.Step(11);
         Assert.Equal(0.5f, control.offest.y, 4);
@@ -98,6 +108,7 @@ public class CameraTests : Scene
     {
         var a = Obj("A", 1, 0);
         var cam = Obj("Camera");
+        cam.transform.position = new Vector3(0, 0, -10);
         var move = cam.AddComponent<CameraMove>();
         move.A = a.transform;
         move.Speed = 5;
@@ -106,6 +117,7 @@ public class CameraTests : Scene
         Assert.Equal(0.1f, cam.transform.position.x, 4);
         Engine.Step(20);
         Assert.Equal(1, cam.transform.position.x);
+        Assert.Equal(-10, cam.transform.position.z);
     }
 
     [Fact]
@@ -142,6 +154,7 @@ public class CameraTests : Scene
         Assert.True(black.TopImage.fillAmount > 0.148f);
         Assert.Equal(1.5f, control.offest.x);
         Assert.Equal(5.3f, control.ViewSize);
+        player.transform.position = new Vector3(0, 10);
         Engine.Step(90);
         Assert.Equal(1.5f, control.offest.x);
         Engine.Step(70);
@@ -152,9 +165,9 @@ public class CameraTests : Scene
         Assert.True(joy.activeSelf);
         Assert.False(canvas.activeSelf);
 
-        player.transform.position = new Vector3(10, 0);
+        player.transform.position = new Vector3(0, 0);
         Engine.Step();
-        Assert.True(intro == null);
+        Assert.True(joy.activeSelf);
     }
 
     [Fact]

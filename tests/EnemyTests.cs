@@ -37,6 +37,21 @@ public class EnemyTests : Scene
         Assert.Same(player.transform, enemy.AB);
         Assert.Equal(1, enemy.FaceInt);
         Assert.Equal(!hurt, enemy.anim.GetBool("attack"));
+        player.transform.position = new Vector3(-10, 0);
+        Engine.Step();
+        Assert.Same(enemy.PointA, enemy.AB);
+    }
+
+    [Fact]
+    public void A_player_beyond_the_ledge_holds_the_chasing_enemy_at_the_ledge()
+    {
+        var enemy = Patrol<Skeleton_Enemy>(0, speed: 2);
+        var player = Obj("Player", 3.4f, 0, "Player", 9);
+        Box(player, false);
+        player.SetActive(true);
+        Engine.Step(150);
+        Assert.InRange(enemy.transform.position.x, 2.5f, 2.7f);
+        Assert.False(enemy.anim.GetBool("iswalk"));
     }
 
     [Theory]
@@ -182,7 +197,11 @@ public class EnemyTests : Scene
         Assert.True(turret.coll.isTrigger);
         Assert.NotEmpty(turret.GetComponent<Explodable>().fragments);
         Assert.False(turret.GetComponent<SpriteRenderer>().enabled);
-        Engine.Step(195);
+        float health = player.Health;
+        Engine.Step();
+        Assert.False(laser.line.enabled);
+        Assert.Equal(health, player.Health);
+        Engine.Step(194);
         Assert.True(turret != null);
         Engine.Step(10);
         Assert.True(turret == null);

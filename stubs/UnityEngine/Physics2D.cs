@@ -76,7 +76,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>A negative distance casts backwards along the direction.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) =>
             Linecast(origin, origin + direction.normalized * distance, layerMask);
 
