@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The virtual camera and what moves it: boxes, rooms, the slide, the boss intro, parallax (jobs 13 to 18).</summary>
+/// <summary>The virtual camera and what moves it: boxes, rooms, the slide, the boss intro, parallax.</summary>
 public class CameraTests : Scene
 {
     static CmameraVcam Vcam(float screenX = 0.5f)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The enemies: patrol, chase, damage, the health bar, the stone turret, its laser and the crow (jobs 4 to 11).</summary>
+/// <summary>The enemies: patrol, chase, damage, the health bar, the stone turret, its laser and the crow.</summary>
 public class EnemyTests : Scene
 {
     [Fact]

@@ -5,7 +5,7 @@ using Cinemachine;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The player's melee hits and the sounds and effects they bring (jobs 1, 2, 3 and 7).</summary>
+/// <summary>The player's melee hits and the sounds and effects they bring.</summary>
 public class PlayerTests : Scene
 {
     readonly AudioSource sound;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Experimental.Rendering.Universal;
 using Xunit;
 
-/// <summary>The platform, lights, intro runner, frame-rate label and editor gizmos (jobs 12 and 19 to 23).</summary>
+/// <summary>The platform, lights, intro runner, frame-rate label and editor gizmos.</summary>
 public class WorldTests : Scene
 {
     [Fact]
